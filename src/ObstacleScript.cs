@@ -16,6 +16,7 @@ namespace solneZo
             // Replaced on each trigger; at start it is only set when this object itself has a
             // PlayerCar.
             PCar = GetComponent<PlayerCar>();
+            MRend = GetComponent<MeshRenderer>();
 
             // A random yaw within plus or minus randomRotation; the default of 360 allows any
             // heading.
@@ -29,9 +30,8 @@ namespace solneZo
             {
                 PCar.ChangeHealth(-damage);
 
-                // Health has already changed above, so health - damage is checked one hit ahead.
-                // For example, health 2 after a hit of 1 gives 1, which still spawns the effect.
-                if ((PCar.health - damage > 0) && PCar.hitEffect)
+                // Health has already changed above, so this checks that the car survived the hit.
+                if ((PCar.health > 0) && PCar.hitEffect)
                 {
                     Instantiate(PCar.hitEffect, transform.position, transform.rotation);
                 }
@@ -50,7 +50,6 @@ namespace solneZo
 
         public void ResetColor()
         {
-            // MRend is never assigned in the shown code, so it must be set before this is called.
             MRend.material.SetColor("_EmissionColor", Color.black);
         }
     }
