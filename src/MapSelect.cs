@@ -277,6 +277,8 @@ namespace solneZo
         /// </summary>
         private void Fee()
         {
+            AnotherArray = 0;
+
             for (int i = 0; i < AnotherMaps.Length; i++)
             {
                 AnotherMaps[i].SetActive(false);
@@ -289,8 +291,7 @@ namespace solneZo
 
         private void OnEnable()
         {
-            // One page index is shared by all three carousels, so switching difficulty without a
-            // reset can hide the wrong page.
+            // One page index is shared by all three carousels; picking a difficulty resets it too.
             AnotherArray = 0;
         }
 
