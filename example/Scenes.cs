@@ -13,9 +13,7 @@ public static class Scenes
     /// <summary>A script on a new object that stays inactive until its fields are filled.</summary>
     static T Script<T>(string name) where T : Component, new()
     {
-        var obj = new GameObject(name);
-        obj.SetActive(false);
-        return obj.AddComponent<T>();
+        return Prefab(name).AddComponent<T>();
     }
 
     static T Open<T>(T script) where T : Component
