@@ -137,6 +137,7 @@ namespace solneZo
                     CurrentGold.text = this._currentgold.ToString();
                     UnlockImage[0].SetActive(true);
                     LockImage[0].SetActive(false);
+                    PriceReset();
                 }
             }
         }

@@ -273,7 +273,7 @@ namespace solneZo
         }
 
         /// <summary>
-        /// Resets the first carousel to its first page, and shows the first page of the other two.
+        /// Resets all three carousels to their first page.
         /// </summary>
         private void Fee()
         {
@@ -282,6 +282,16 @@ namespace solneZo
             for (int i = 0; i < AnotherMaps.Length; i++)
             {
                 AnotherMaps[i].SetActive(false);
+            }
+
+            for (int i = 0; i < AnotherMaps2.Length; i++)
+            {
+                AnotherMaps2[i].SetActive(false);
+            }
+
+            for (int i = 0; i < AnotherMaps3.Length; i++)
+            {
+                AnotherMaps3[i].SetActive(false);
             }
 
             AnotherMaps[0].SetActive(true);

@@ -77,6 +77,7 @@ public class JobTests
     {
         var picker = Started(Picker());
         picker.AfterButton();
+        picker.AfterButton2();
 
         picker.Hard();
         Assert.Equal("hard", PlayerPrefs.GetString("Difficulty"));
