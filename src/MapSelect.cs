@@ -30,14 +30,14 @@ namespace solneZo
         [Header("LockStateCinfirm")]
         public Sprite[] m_Sprite;
 
-        int carselectarray;
+        int carPage;
 
         int levelpassed;
 
         internal int Levelup;
         internal int NormalUp;
 
-        int AnotherArray;
+        int mapPage;
 
         public string[] maps;
         internal int HardUp;
@@ -275,9 +275,9 @@ namespace solneZo
         /// <summary>
         /// Resets all three carousels to their first page.
         /// </summary>
-        private void Fee()
+        private void ResetMapPages()
         {
-            AnotherArray = 0;
+            mapPage = 0;
 
             for (int i = 0; i < AnotherMaps.Length; i++)
             {
@@ -302,28 +302,28 @@ namespace solneZo
         private void OnEnable()
         {
             // One page index is shared by all three carousels; picking a difficulty resets it too.
-            AnotherArray = 0;
+            mapPage = 0;
         }
 
         public void Easy()
         {
             stemp = "easy";
             LevelSet();
-            Fee();
+            ResetMapPages();
         }
 
         public void Normal()
         {
             stemp = "normal";
             LevelSet();
-            Fee();
+            ResetMapPages();
         }
 
         public void Hard()
         {
             stemp = "hard";
             LevelSet();
-            Fee();
+            ResetMapPages();
         }
 
         /// <summary>
@@ -375,12 +375,12 @@ namespace solneZo
 
         public void BeforeButton()
         {
-            AnotherMaps[AnotherArray].SetActive(false);
+            AnotherMaps[mapPage].SetActive(false);
 
-            AnotherArray--;
+            mapPage--;
             // Each carousel wraps over three pages, so each array needs at least three entries.
-            if (AnotherArray < 0) AnotherArray = 2;
-            AnotherMaps[AnotherArray].SetActive(true);
+            if (mapPage < 0) mapPage = 2;
+            AnotherMaps[mapPage].SetActive(true);
 
 
 
@@ -388,11 +388,11 @@ namespace solneZo
 
         public void AfterButton()
         {
-            AnotherMaps[AnotherArray].SetActive(false);
+            AnotherMaps[mapPage].SetActive(false);
 
-            AnotherArray++;
-            if (AnotherArray > 2) AnotherArray = 0;
-            AnotherMaps[AnotherArray].SetActive(true);
+            mapPage++;
+            if (mapPage > 2) mapPage = 0;
+            AnotherMaps[mapPage].SetActive(true);
 
 
 
@@ -401,11 +401,11 @@ namespace solneZo
 
         public void BeforeButton2()
         {
-            AnotherMaps2[AnotherArray].SetActive(false);
+            AnotherMaps2[mapPage].SetActive(false);
 
-            AnotherArray--;
-            if (AnotherArray < 0) AnotherArray = 2;
-            AnotherMaps2[AnotherArray].SetActive(true);
+            mapPage--;
+            if (mapPage < 0) mapPage = 2;
+            AnotherMaps2[mapPage].SetActive(true);
 
 
 
@@ -413,11 +413,11 @@ namespace solneZo
 
         public void AfterButton2()
         {
-            AnotherMaps2[AnotherArray].SetActive(false);
+            AnotherMaps2[mapPage].SetActive(false);
 
-            AnotherArray++;
-            if (AnotherArray > 2) AnotherArray = 0;
-            AnotherMaps2[AnotherArray].SetActive(true);
+            mapPage++;
+            if (mapPage > 2) mapPage = 0;
+            AnotherMaps2[mapPage].SetActive(true);
 
 
 
@@ -426,11 +426,11 @@ namespace solneZo
 
         public void BeforeButton3()
         {
-            AnotherMaps3[AnotherArray].SetActive(false);
+            AnotherMaps3[mapPage].SetActive(false);
 
-            AnotherArray--;
-            if (AnotherArray < 0) AnotherArray = 2;
-            AnotherMaps3[AnotherArray].SetActive(true);
+            mapPage--;
+            if (mapPage < 0) mapPage = 2;
+            AnotherMaps3[mapPage].SetActive(true);
 
 
 
@@ -438,11 +438,11 @@ namespace solneZo
 
         public void AfterButton3()
         {
-            AnotherMaps3[AnotherArray].SetActive(false);
+            AnotherMaps3[mapPage].SetActive(false);
 
-            AnotherArray++;
-            if (AnotherArray > 2) AnotherArray = 0;
-            AnotherMaps3[AnotherArray].SetActive(true);
+            mapPage++;
+            if (mapPage > 2) mapPage = 0;
+            AnotherMaps3[mapPage].SetActive(true);
 
 
 
@@ -454,20 +454,20 @@ namespace solneZo
         /// </summary>
         public void CarAfterB()
         {
-            Car1[carselectarray].SetActive(false);
+            Car1[carPage].SetActive(false);
 
-            carselectarray++;
-            if (carselectarray > 2) carselectarray = 0;
-            Car1[carselectarray].SetActive(true);
+            carPage++;
+            if (carPage > 2) carPage = 0;
+            Car1[carPage].SetActive(true);
         }
 
         public void CarBeforeB()
         {
-            Car1[carselectarray].SetActive(false);
+            Car1[carPage].SetActive(false);
 
-            carselectarray--;
-            if (carselectarray < 0) carselectarray = 2;
-            Car1[carselectarray].SetActive(true);
+            carPage--;
+            if (carPage < 0) carPage = 2;
+            Car1[carPage].SetActive(true);
         }
 
         /// <summary>
