@@ -47,9 +47,9 @@ namespace solneZo
 
         int lockstate;
 
-        private int itemp = 7;
+        private int keyLimit = 7;
 
-        string stemp;
+        string difficulty;
 
         int countN;
         int countH;
@@ -388,16 +388,16 @@ namespace solneZo
             countN = 0;
             countH = 0;
 
-            stemp = PlayerPrefs.GetString("Difficulty");
+            difficulty = PlayerPrefs.GetString("Difficulty");
 
-            if (stemp == "easy")
+            if (difficulty == "easy")
             {
                 return;
             }
-            else if (stemp == "normal")
+            else if (difficulty == "normal")
             {
-                // Normal counts keys CurrentKey1 to CurrentKey6 (itemp is 7).
-                for (int i = 1; i < itemp; i++)
+                // Normal counts keys CurrentKey1 to CurrentKey6 (keyLimit is 7).
+                for (int i = 1; i < keyLimit; i++)
                 {
                     if (PlayerPrefs.GetInt("CurrentKey" + i.ToString()) == 3)
                     {
@@ -406,16 +406,16 @@ namespace solneZo
 
                 }
             }
-            else if (stemp == "hard")
+            else if (difficulty == "hard")
             {
-                // itemp grows to 13 only once, so hard counts CurrentKey7 to CurrentKey12 on every
+                // keyLimit grows to 13 only once, so hard counts CurrentKey7 to CurrentKey12 on every
                 // call.
-                if (itemp <= 7)
+                if (keyLimit <= 7)
                 {
-                    itemp += 6;
+                    keyLimit += 6;
                 }
 
-                for (int i = 7; i < itemp; i++)
+                for (int i = 7; i < keyLimit; i++)
                 {
                     if (PlayerPrefs.GetInt("CurrentKey" + i.ToString()) == 3)
                     {
@@ -426,15 +426,15 @@ namespace solneZo
 
         }
         /// <summary>
-        /// Recounts both difficulties at once and saves the special car unlocks. With itemp 7 it
-        /// checks keys 1 to 12, but after a hard CheckMan itemp is 13 and the loop reaches key 18,
+        /// Recounts both difficulties at once and saves the special car unlocks. With keyLimit 7 it
+        /// checks keys 1 to 12, but after a hard CheckMan keyLimit is 13 and the loop reaches key 18,
         /// so keys 13 to 18 also add to countH.
         /// </summary>
         public void ReCheckMan()
         {
             countN = 0;
             countH = 0;
-            for (int i = 1; i < itemp + 6; i++)
+            for (int i = 1; i < keyLimit + 6; i++)
             {
                 if (i <= 6)
                 {
