@@ -29,7 +29,7 @@ namespace solneZo
         }
 
         internal int moneyLeft;
-        public UnityEngine.UI.Text[] CARSPRICE;
+        public Text[] CARSPRICE;
         public Image[] SelectImages;
         public Sprite Select;
         [Header("Select after panel open")]
@@ -71,7 +71,7 @@ namespace solneZo
             CheckMan();
         }
         [Tooltip("이거하고 Car Select패널에 붙어있는 가격하고 같이 바꿔줘야합니다~")]
-        public solneZo.Type.CarItem[] items;
+        public CarItem[] items;
 
         // Use this for initialization
         void Start()
@@ -350,13 +350,13 @@ namespace solneZo
             {
                 if (items[i].lockState == 1)
                 {
-                    CARSPRICE[i].text = string.Format(string.Empty);
+                    CARSPRICE[i].text = string.Empty;
                     SelectImages[i].sprite = Select;
                 }
 
                 else
                 {
-                    CARSPRICE[i].text = string.Format("{0}", items[i].price + "$");
+                    CARSPRICE[i].text = items[i].price + "$";
                 }
             }
         }
