@@ -25,27 +25,27 @@ namespace solneZo
 
             if (Whatmap == 1)
             {
-                StartCoroutine(ActiveMan(0));
+                StartCoroutine(SpawnMap(0));
             }
             else if (Whatmap == 2)
             {
-                StartCoroutine(ActiveMan(1));
+                StartCoroutine(SpawnMap(1));
             }
             else if (Whatmap == 3)
             {
-                StartCoroutine(ActiveMan(2));
+                StartCoroutine(SpawnMap(2));
             }
             else if (Whatmap == 4)
             {
-                StartCoroutine(ActiveMan(3));
+                StartCoroutine(SpawnMap(3));
             }
             else if (Whatmap == 5)
             {
-                StartCoroutine(ActiveMan(4));
+                StartCoroutine(SpawnMap(4));
             }
             else if (Whatmap == 6)
             {
-                StartCoroutine(ActiveMan(5));
+                StartCoroutine(SpawnMap(5));
             }
         }
 
@@ -53,9 +53,9 @@ namespace solneZo
         /// The prefab is created at this object's position and rotation; the yield only gives the
         /// method its coroutine form.
         /// </summary>
-        IEnumerator ActiveMan(int a)
+        IEnumerator SpawnMap(int index)
         {
-            Instantiate(Maps[a], transform.position, transform.rotation);
+            Instantiate(Maps[index], transform.position, transform.rotation);
             yield return null;
         }
     }
